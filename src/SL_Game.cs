@@ -2,6 +2,14 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
+[System.Serializable]
+public class item
+{
+	public string name;
+	public int count;
+	public string pawnName;
+}
+
 /// <summary>
 /// Central game state for one level: page count, held items, pause, play time and the end-game
 /// sequence. Other scripts reach it through the static instance, which is only set in Start.
@@ -217,7 +225,7 @@ public class SL_Game : MonoBehaviour
 		if(goalsFound == 1)
 		{
 
-			player.instance.hideHands();
+			SL_Player.instance.hideHands();
 
 			// Only fades in a track that is silent; a volume already set elsewhere is kept.
 			if(ambiTracks[0].volume == 0.0f)
@@ -393,7 +401,7 @@ public class SL_Game : MonoBehaviour
 		if(goalsFound >= 1)
 		{
 			
-			player.instance.hideHands();
+			SL_Player.instance.hideHands();
 			
 			if(ambiTracks[0].volume == 0.0f)
 			{
@@ -565,8 +573,8 @@ public class SL_Game : MonoBehaviour
 
 
 	/// <summary>
-	/// Play clock on scaled time, so it stops while paused. The minute rolls over when seconds pass
-	/// 60, so each minute counts 61 ticks. znaczki cycles "", "&gt;", "&gt;&gt;", "&gt;&gt;&gt;".
+	/// Play clock on scaled time, so it stops while paused. The minute rolls over when seconds reach
+	/// 60, so each minute counts 60 ticks. znaczki cycles "", "&gt;", "&gt;&gt;", "&gt;&gt;&gt;".
 	/// </summary>
 	IEnumerator countGameTime()
 	{
@@ -581,7 +589,7 @@ public class SL_Game : MonoBehaviour
 			znaczki += ">";
 			if(znaczki == ">>>>")znaczki = "";
 
-			if(actualSeconds > 60)
+			if(actualSeconds >= 60)
 			{
 				minutesPlayed++;
 				actualSeconds = 0;

@@ -38,6 +38,8 @@ public class SL_Player : MonoBehaviour
 
 	public Vector3 positionRecord;
 
+	public GameObject hands;
+
 	void Start()
 	{
 		instance = this;
@@ -154,6 +156,16 @@ public class SL_Player : MonoBehaviour
 		
 	}
 	
+	public void hideHands()
+	{
+		hands.SetActiveRecursively(false);
+	}
+
+	public void showHands()
+	{
+		hands.SetActiveRecursively(true);
+	}
+
 	public void resetFootsteps()
 	{
 		footstepDirt = baseFootsteps;

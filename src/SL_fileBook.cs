@@ -36,13 +36,13 @@ public class SL_fileBook : MonoBehaviour
 				{
 					IE_SoundPlayer.instance.playSound(closeSound,1,this.gameObject.transform,false,false,false,1);
 					bookSpotLight.enabled = false;
-					player.instance.showHands();
+					SL_Player.instance.showHands();
 				}
 				else
 				{
 					IE_SoundPlayer.instance.playSound(openSound,1,this.gameObject.transform,false,false,false,1);
 					bookSpotLight.enabled = true;
-					player.instance.hideHands();
+					SL_Player.instance.hideHands();
 				}
 				opened = !opened;
 				// Each toggle jumps to the newest unlocked page.

@@ -61,6 +61,7 @@ public class SL_inputManager : MonoBehaviour
 	
 	void restoreKeyBindings()
 	{
+		invertMouse = PlayerPrefs.GetString("MINVERSE") == "Yes";
 		// Bindings are restored only after a first change; an empty or unknown stored name makes
 		// Enum.Parse throw.
 		if(PlayerPrefs.HasKey("controlsChanged"))

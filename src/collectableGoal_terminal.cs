@@ -2,6 +2,18 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
+/// What picking a page does besides counting it; none first, so a page with no effect does nothing.
+/// </summary>
+public enum goalEffect
+{
+	none,
+	activateObject,
+	deactivateObject,
+	playSound,
+	lightning
+}
+
+/// <summary>
 /// Pickup that acts as a scrap goal, a battery or an inventory item, chosen by the battery and
 /// isItem flags; with both flags set, nothing but the pick sound happens.
 /// </summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [AddComponentMenu("Character/FPS Input Controller")]
-[RequireComponent(typeof(CharacterMotor))]
+[RequireComponent(typeof(characterMotor))]
 
 public class fpsInputController : MonoBehaviour
 {

@@ -76,7 +76,7 @@ public class lightning : MonoBehaviour
 			int tmp = Random.Range(0, 100);
 			// Once per second, the chance of a flash is rangeFreq percent; 1 gives only a roll of
 			// 99.
-			if(tmp > 100-rangeFreq) StartCoroutine(lighten());
+			if(tmp >= 100-rangeFreq) StartCoroutine(lighten());
 			yield return new WaitForSeconds(1);
 		}
 	}
