@@ -338,6 +338,10 @@ public static class Scenes
 		sky.nightColor = new Color(0.05f, 0.05f, 0.15f);
 		sky.lightningColor = Color.white;
 
+		// Before the game: the exit puts itself away in its Start, and a loaded game brings it back.
+		GameObject exit = obj("exit", master, 0, 0, 100);
+		exit.AddComponent<SL_exit>();
+
 		GameObject gameObject = obj("game", master);
 		SL_Game game = gameObject.AddComponent<SL_Game>();
 		gameObject.AddComponent<SL_GUI>().blackTexture = texture("black");
@@ -365,8 +369,6 @@ public static class Scenes
 		game.alarmSound.audio.loop = true;
 		game.alarmSound.audio.Play();
 		game.alarmSound.SetActiveRecursively(false);
-		GameObject exit = obj("exit", master, 0, 0, 100);
-		exit.AddComponent<SL_exit>();
 		game.exitObject = exit;
 
 		// The last page first: a loaded game's Start then leaves the next page to find active.

@@ -21,7 +21,7 @@ public class JobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("BLOOM"));
 		Assert.Equal(1600, Screen.width);
 		GameObject master = Find("master");
-		Run("wait 0.6");
+		Assert.Contains("menuMusic", Run("wait 0.6", "show"));
 		Assert.Equal("SL_menu", Application.loadedLevelName);
 		Assert.Same(master, Find("master"));
 	}
@@ -333,8 +333,9 @@ public class JobTests
 		Assert.Equal(100, slender.agro);
 		Assert.True(slender.pawn.renderer.enabled);
 		Assert.Equal(1.5f, Vector3.Distance(Find("SLENDER").transform.position, Find("PLAYER").transform.position), 2);
-		Run("enter PLAYER slenderBodyCollider", "wait 1");
+		Run("enter PLAYER slenderBodyCollider", "wait 1", "key F");
 		Assert.False(SL_Game.instance.alive);
+		Assert.False(SL_flashLight.instance.flashl.enabled);
 		Assert.Equal(20f, Get<Camera>("cameraHolder").fieldOfView);
 		Run("wait 7.5");
 		Assert.Equal("SL_menu", Application.loadedLevelName);
