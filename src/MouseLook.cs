@@ -7,9 +7,9 @@ using UnityEngine;
 public class MouseLook : MonoBehaviour
 {
 	public bool turn = true;
-	public float sensitivity = 5.0f;
-	public float minimumY = -60.0f;
-	public float maximumY = 60.0f;
+	private float sensitivity = 5.0f;
+	private float minimumY = -60.0f;
+	private float maximumY = 60.0f;
 
 	private float angle;
 

@@ -17,8 +17,8 @@ public class SL_slender : MonoBehaviour
 	/// <summary>
 	/// Seconds between two draws of the lottery, and how long a haunt lasts.
 	/// </summary>
-	public float lotteryDelay = 5.0f;
-	public float hauntTime = 3.0f;
+	private float lotteryDelay = 5.0f;
+	private float hauntTime = 3.0f;
 
 	private bool chasing;
 

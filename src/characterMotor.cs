@@ -7,7 +7,7 @@ using UnityEngine;
 public class characterMotor : MonoBehaviour
 {
 	public Vector3 inputMoveDirection = Vector3.zero;
-	public float speed = 3.0f;
+	private float speed = 3.0f;
 
 	private CharacterController controller;
 

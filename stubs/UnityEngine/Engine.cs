@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float frameTime = 1f / 60f;
+		const float frameTime = 1f / 60f;
 		internal static List<GameObject> objects = new List<GameObject>();
 		static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();

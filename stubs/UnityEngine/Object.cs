@@ -133,7 +133,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string method) { Engine.Broadcast(gameObject, method, null); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
@@ -184,8 +184,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 	}
 
 	public class Behaviour : Component
