@@ -60,6 +60,12 @@ namespace UnityEngine
 
 		static bool live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.active; }
 
+		/// <summary>Sends the message to each behaviour of the frame that is still live.</summary>
+		static void callLive(List<MonoBehaviour> running, string method)
+		{
+			foreach(MonoBehaviour b in running) if(live(b)) Call(b, method, null);
+		}
+
 		public static void Step()
 		{
 			frame++;
@@ -79,20 +85,20 @@ namespace UnityEngine
 			while(fixedTime + Time.fixedDeltaTime <= time + 1e-6)
 			{
 				fixedTime += Time.fixedDeltaTime;
-				foreach(MonoBehaviour b in running) if(live(b)) Call(b, "FixedUpdate", null);
+				callLive(running, "FixedUpdate");
 			}
-			foreach(MonoBehaviour b in running) if(live(b)) Call(b, "Update", null);
+			callLive(running, "Update");
 			foreach(MonoBehaviour b in running)
 			{
 				foreach(Coroutine c in b.coroutines.ToArray())
 					if(!c.done && live(b) && frame >= c.resumeFrame && time + 1e-6 >= c.resumeAt) resume(c);
 				b.coroutines.RemoveAll(c => c.done);
 			}
-			foreach(MonoBehaviour b in running) if(live(b)) Call(b, "LateUpdate", null);
+			callLive(running, "LateUpdate");
 
 			gui.Clear();
 			Event.current = Input.keyEvent();
-			foreach(MonoBehaviour b in running) if(live(b)) Call(b, "OnGUI", null);
+			callLive(running, "OnGUI");
 			guiClick = null;
 
 			foreach(Component c in AllComponents())

@@ -22,8 +22,7 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
-			foreach(GameObject go in Engine.objects)
-				if(go.active) foreach(Component c in go.components) if(type.IsInstanceOfType(c)) found.Add(c);
+			foreach(Component c in Engine.AllComponents()) if(c.gameObject.active && type.IsInstanceOfType(c)) found.Add(c);
 			return found.ToArray();
 		}
 
