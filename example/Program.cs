@@ -131,5 +131,6 @@ public static class Program
 		foreach(Component c in Engine.AllComponents())
 			if(c is AudioSource source && source.isPlaying && source.volume > 0 && source.gameObject.active) sounds.Add(source.clip.name);
 		Console.WriteLine("sounds: " + string.Join(", ", sounds));
+		Console.WriteLine(FormattableString.Invariant($"engine: screen {Screen.width}x{Screen.height}, full screen {Screen.fullScreen}, cursor locked {Screen.lockCursor}, texture limit {QualitySettings.masterTextureLimit}, volume {AudioListener.volume}, time scale {Time.timeScale}"));
 	}
 }

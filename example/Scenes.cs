@@ -163,6 +163,8 @@ public static class Scenes
 			b.assignKeyNotification = assign;
 		}
 		text("volumeLabel", audio, "Volume");
+		button("VOL_<", audio);
+		option("VOL_>", audio, "VOLUME", "float");
 
 		foreach(string key in new[] { "EXTRAS_hud", "EXTRAS_blackwhite", "EXTRAS_lamp" })
 		{
@@ -257,16 +259,18 @@ public static class Scenes
 		MouseLook turn = player.AddComponent<MouseLook>();
 		SL_Player sl = player.AddComponent<SL_Player>();
 
+		// The camera sits below the tilting holder, so the death and end cameras can turn it.
 		GameObject holder = obj("cameraHolder", player, 0, 1.7f, 0);
-		holder.AddComponent<Camera>();
-		holder.AddComponent<DepthOfField34>();
-		holder.AddComponent<BloomAndLensFlares>();
-		holder.AddComponent<NoiseEffect>();
-		holder.AddComponent<SunShafts>();
-		holder.AddComponent<SSAOEffect>();
-		holder.AddComponent<ColorCorrectionEffect>();
-		holder.AddComponent<GrayscaleEffect>();
-		holder.AddComponent<DistortionAndNoise>();
+		GameObject view = obj("camera", holder);
+		view.AddComponent<Camera>();
+		view.AddComponent<DepthOfField34>();
+		view.AddComponent<BloomAndLensFlares>();
+		view.AddComponent<NoiseEffect>();
+		view.AddComponent<SunShafts>();
+		view.AddComponent<SSAOEffect>();
+		view.AddComponent<ColorCorrectionEffect>();
+		view.AddComponent<GrayscaleEffect>();
+		view.AddComponent<DistortionAndNoise>();
 		MouseLook tilt = holder.AddComponent<MouseLook>();
 		tilt.turn = false;
 		Animation bob = holder.AddComponent<Animation>();
@@ -385,11 +389,14 @@ public static class Scenes
 			pages[i].effectObject = pages[i + 1].gameObject;
 		}
 		pickup("battery", master, 5, 5).battery = true;
-		collectableGoal_terminal photo = pickup("photoItem", master, -5, 5);
-		photo.isItem = true;
-		photo.itemName = "Old photo";
-		photo.setPrefsKey = "photo01";
-		photo.setKeyValue = 1;
+		for(int i = 1; i <= 6; i++)
+		{
+			collectableGoal_terminal photo = pickup("photoItem" + i, master, -5 * i, 5);
+			photo.isItem = true;
+			photo.itemName = "Old photo " + i;
+			photo.setPrefsKey = "photo0" + i;
+			photo.setKeyValue = 1;
+		}
 
 		GameObject random = obj("goalRandom", master);
 		random.AddComponent<SL_goalRandom>().goals = new[] { obj("randomGoalA", random), obj("randomGoalB", random), obj("randomGoalC", random) };

@@ -446,6 +446,16 @@ public class SL_generic3DButton : MonoBehaviour
 		{
 			resPanel.setResolution();
 		}
+		if(key == "VOL_<")
+		{
+			SL_master.instance.VOLUME = Mathf.Round(Mathf.Clamp01(SL_master.instance.VOLUME - 0.1f) * 10) / 10;
+			SL_master.instance.changeVariable("VOLUME");
+		}
+		if(key == "VOL_>")
+		{
+			SL_master.instance.VOLUME = Mathf.Round(Mathf.Clamp01(SL_master.instance.VOLUME + 0.1f) * 10) / 10;
+			SL_master.instance.changeVariable("VOLUME");
+		}
 		
 		// Each extras toggle switches between 1 and 2 and only works once it is unlocked.
 		if(key == "EXTRAS_hud")

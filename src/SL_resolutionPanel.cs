@@ -30,6 +30,7 @@ public class SL_resolutionPanel : MonoBehaviour {
 			}
 			i++;
 		}
+		currentResolutionID = selectedResolutionID;
 	}
 	
 	/// <summary>

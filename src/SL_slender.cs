@@ -42,11 +42,12 @@ public class SL_slender : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appears where the player stood at the last position snapshot, then goes home again.
+	/// Appears where the player stood at the last position snapshot, then goes home again; not once
+	/// the player is dead.
 	/// </summary>
 	public void haunt()
 	{
-		if(!slenderActive || chasing) return;
+		if(!slenderActive || chasing || !SL_Game.instance.alive) return;
 
 		transform.position = SL_Player.instance.positionRecord;
 		pawn.renderer.enabled = true;
@@ -75,6 +76,8 @@ public class SL_slender : MonoBehaviour
 	IEnumerator goHome()
 	{
 		yield return new WaitForSeconds(hauntTime);
+		// A caught player's death camera keeps looking at him.
+		if(!SL_Game.instance.alive) yield break;
 
 		pawn.renderer.enabled = false;
 

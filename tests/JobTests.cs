@@ -96,8 +96,8 @@ public class JobTests
 		Assert.Equal("On", Text("O_bloom/indicator"));
 		Assert.Equal("medium", Text("O_textures/indicator"));
 		Run("click tab_newGame", "click NG_normal", "wait 9", "mouse 0 5");
-		Assert.False(Get<SSAOEffect>("cameraHolder").enabled);
-		Assert.True(Get<BloomAndLensFlares>("cameraHolder").enabled);
+		Assert.False(Get<SSAOEffect>("camera").enabled);
+		Assert.True(Get<BloomAndLensFlares>("camera").enabled);
 		Assert.Equal(1, QualitySettings.masterTextureLimit);
 		Assert.Equal(LightShadows.Hard, Get<Light>("streetLight").shadows);
 		Assert.True(Find("cameraHolder").transform.forward.y < -0.3f);
@@ -129,7 +129,11 @@ public class JobTests
 		Assert.False(Find("RES_apply").active);
 		Assert.Equal(1366, Screen.width);
 		Assert.Equal(768, PlayerPrefs.GetInt("resY"));
+		Restart("wait 1.5", "click tab_options", "click opt_graphics");
+		Assert.False(Find("RES_apply").active);
+		Assert.Equal("1366x768", Text("resolutionText"));
 		Run("click RES_<", "click RES_<");
+		Assert.True(Find("RES_apply").active);
 		Assert.Equal(0, Get<SL_resolutionPanel>("resolutionPanel").currentResolutionID);
 		Assert.Equal("1280x720", Text("resolutionText"));
 	}
@@ -149,7 +153,7 @@ public class JobTests
 		Assert.False(Get<SL_generic3DButton>("photo02").zoomPhoto);
 		Run("click tab_newGame", "click NG_normal", "wait 9", "wait 2");
 		Assert.Matches("^0:[0-9]+ \\[Playing\\]", Text("timer"));
-		Assert.False(Get<GrayscaleEffect>("cameraHolder").enabled);
+		Assert.False(Get<GrayscaleEffect>("camera").enabled);
 		Assert.Equal(LightType.Point, Get<Light>("flashlight").type);
 		Assert.True(Get<SL_lightBlinker>("flashlight").enabled);
 	}
@@ -245,10 +249,15 @@ public class JobTests
 		string shown = Run("activate battery", "key E", "show");
 		Assert.Contains("Batteries", shown);
 		Assert.Equal(energy + 300, SL_flashLight.instance.energy);
-		shown = Run("activate photoItem", "key E", "show");
-		Assert.Contains("Old photo", shown);
-		Assert.Contains(SL_Game.instance.itemsList, it => it.name == "Old photo");
+		shown = Run("activate photoItem1", "key E", "show");
+		Assert.Contains("Old photo 1", shown);
+		Assert.Contains(SL_Game.instance.itemsList, it => it.name == "Old photo 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("photo01"));
+		Run("activate photoItem2", "activate photoItem3", "activate photoItem4", "activate photoItem5", "activate photoItem6", "key E");
+		Assert.Equal(1, PlayerPrefs.GetInt("photo06"));
+		Restart("wait 1.5", "click tab_extras");
+		Assert.NotNull(Find("photo06"));
+		Assert.Equal("Off", Text("EXTRAS_lamp/indicator"));
 	}
 
 	[Fact]
@@ -333,11 +342,17 @@ public class JobTests
 		Assert.Equal(100, slender.agro);
 		Assert.True(slender.pawn.renderer.enabled);
 		Assert.Equal(1.5f, Vector3.Distance(Find("SLENDER").transform.position, Find("PLAYER").transform.position), 2);
+		Level("normal");
+		Pages(1);
+		slender = SL_slender.instance;
 		Run("enter PLAYER slenderBodyCollider", "wait 1", "key F");
 		Assert.False(SL_Game.instance.alive);
 		Assert.False(SL_flashLight.instance.flashl.enabled);
-		Assert.Equal(20f, Get<Camera>("cameraHolder").fieldOfView);
-		Run("wait 7.5");
+		Assert.Equal(20f, Get<Camera>("camera").fieldOfView);
+		Run("wait 3");
+		Assert.True(slender.pawn.renderer.enabled);
+		Assert.Equal(Vector3.zero, Find("SLENDER").transform.position);
+		Run("wait 4.5");
 		Assert.Equal("SL_menu", Application.loadedLevelName);
 	}
 
@@ -359,7 +374,9 @@ public class JobTests
 		Level("normal");
 		Pages(12);
 		Assert.True(Find("exit").active);
-		Run("enter exit PLAYER", "wait 10.5");
+		Run("enter exit PLAYER", "wait 3");
+		Assert.True(Find("camera").transform.forward.y > 0.05f);
+		Run("wait 7.5");
 		Assert.Equal("hard", PlayerPrefs.GetString("DFCT"));
 		Assert.Equal("SL_intro", Application.loadedLevelName);
 	}
@@ -372,7 +389,7 @@ public class JobTests
 		Assert.Single(new[] { "randomGoalA", "randomGoalB", "randomGoalC" }, name => Find(name) != null);
 		Assert.True(Get<ParticleSystem>("lamp").emitted > 0);
 		Assert.Equal(0.5f, Get<LensFlare>("flare").brightness, 3);
-		Assert.Equal(1.7f, Get<DistortionAndNoise>("cameraHolder").grainIntensityMax, 3);
+		Assert.Equal(1.7f, Get<DistortionAndNoise>("camera").grainIntensityMax, 3);
 	}
 
 	[Fact]
@@ -391,12 +408,12 @@ public class JobTests
 	[Fact]
 	public void VolumeAndSaveCallsStoreLoadAndDelete()
 	{
-		Fresh("wait 1.5");
-		SL_master.instance.VOLUME = 0.3f;
-		SL_master.instance.changeVariable("VOLUME");
-		Run("wait 0.1");
-		Assert.Equal(0.3f, AudioListener.volume);
-		Assert.Equal(0.3f, PlayerPrefs.GetFloat("VOLUME"));
+		Fresh("wait 1.5", "click tab_options", "click opt_audio", "click VOL_>");
+		Assert.Equal("1", Text("VOL_>/indicator"));
+		string shown = Run("click VOL_<", "click VOL_<", "show");
+		Assert.Equal("0.8", Text("VOL_>/indicator"));
+		Assert.Contains("volume 0.8,", shown);
+		Assert.Contains("volume 0.8,", Enter("normal", "show"));
 		SL_saveStateManager save = SL_saveStateManager.instance;
 		save.storeVariable("a", 5);
 		save.storeVariable("b", 1.5f);

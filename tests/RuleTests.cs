@@ -37,8 +37,8 @@ public class RuleTests
 		Assert.Equal(0, PlayerPrefs.GetInt("NOISE"));
 		Assert.False(SL_master.instance.COLORC);
 		Run("click tab_newGame", "click NG_normal", "wait 9");
-		Assert.False(Get<NoiseEffect>("cameraHolder").enabled);
-		Assert.False(Get<ColorCorrectionEffect>("cameraHolder").enabled);
+		Assert.False(Get<NoiseEffect>("camera").enabled);
+		Assert.False(Get<ColorCorrectionEffect>("camera").enabled);
 		Assert.Null(Find("extrasGUI"));
 		Assert.Equal(LightShadows.None, Get<Light>("streetLight").shadows);
 	}
@@ -202,6 +202,10 @@ public class RuleTests
 		Assert.DoesNotContain("Im visible", Run("wait 30"));
 		SL_slender.instance.agro = 100;
 		Assert.Contains("Im visible", Run("wait 5.5"));
+		SL_slender.instance.agro = 0;
+		Run("wait 4", "enter deathTrigger PLAYER");
+		SL_slender.instance.agro = 100;
+		Assert.DoesNotContain("Im visible", Run("wait 6"));
 	}
 
 	[Fact]
@@ -220,7 +224,7 @@ public class RuleTests
 	public void NoiseGrowsNearAreasInUltraVisionAndFlaresFadeWithDistance()
 	{
 		Level("normal", "wait 0.1");
-		DistortionAndNoise noise = Get<DistortionAndNoise>("cameraHolder");
+		DistortionAndNoise noise = Get<DistortionAndNoise>("camera");
 		Assert.Equal(0f, noise.grainIntensityMax);
 		Run("key R", "hold D", "wait 1", "release D");
 		float distance = Vector3.Distance(Find("noiseArea").transform.position, Find("PLAYER").transform.position);
