@@ -42,7 +42,7 @@ public class SL_doorsState : MonoBehaviour
 		// This is a single-frame flag so that only one close coroutine starts.
 		if(closingDoors)
 		{
-			StartCoroutine(countToClose());
+			StartCoroutine("countToClose");
 			opened = false;
 			closingDoors = false;
 		}
@@ -70,13 +70,14 @@ public class SL_doorsState : MonoBehaviour
 		foreach(AnimationState animstate in gameObject.animation)
 		{
 			// Negative speed plays the open clip backwards to close the door; resetAnims puts it
-			// back to forward.
+			// back to forward and stops a close that is still waiting.
 			animstate.speed = -1.0f;
 		}
 	}
 
 	public void resetAnims()
 	{
+		StopCoroutine("countToClose");
 		foreach(AnimationState animstate in gameObject.animation)
 		{
 			animstate.speed = 1.0f;

@@ -68,7 +68,7 @@ public class SL_flashLight : MonoBehaviour
 		}
 		// The wheel dims the light only while the book is shut, because the book uses the wheel
 		// for paging.
-		if(Input.GetAxis("Mouse ScrollWheel") != 0 && !SL_fileBook.instance.opened)
+		if(Input.GetAxis("Mouse ScrollWheel") != 0 && (SL_fileBook.instance == null || !SL_fileBook.instance.opened))
 		{	
 			lightMultiplier += Input.GetAxis("Mouse ScrollWheel");
 			

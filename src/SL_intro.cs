@@ -27,11 +27,11 @@ public class SL_intro : MonoBehaviour
 	{
 		if(fading)
 		{
-			fadePlane.material.color = Color.Lerp(fadePlane.material.color,inColor,Time.fixedDeltaTime * 1);
+			fadePlane.material.color = Color.Lerp(fadePlane.material.color,inColor,Time.deltaTime * 1);
 		}
 		else
 		{
-			fadePlane.material.color = Color.Lerp(fadePlane.material.color,outColor,Time.fixedDeltaTime * 1);
+			fadePlane.material.color = Color.Lerp(fadePlane.material.color,outColor,Time.deltaTime * 1);
 		}
 	}
 }

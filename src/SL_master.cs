@@ -225,9 +225,9 @@ public class SL_master : MonoBehaviour {
 		photo05 = PlayerPrefs.GetInt("photo05");
 		photo06 = PlayerPrefs.GetInt("photo06");
 		
-		// Unlocks the lamp extra once all six photos are 1, but the EXTRAS_lamp field was already
-		// read above, so it shows 1 only after the next refresh.
-		if(photo01 == 1 && photo02 == 1 && photo03 == 1 && photo04 == 1 && photo05 == 1 && photo06 == 1 && PlayerPrefs.GetInt("EXTRAS_lamp") == 0) PlayerPrefs.SetInt("EXTRAS_lamp", 1);
+		// Unlocks the lamp extra once all six photos are 1; the EXTRAS_lamp field was read above, so
+		// it is set here as well.
+		if(photo01 == 1 && photo02 == 1 && photo03 == 1 && photo04 == 1 && photo05 == 1 && photo06 == 1 && PlayerPrefs.GetInt("EXTRAS_lamp") == 0) { PlayerPrefs.SetInt("EXTRAS_lamp", 1); EXTRAS_lamp = 1; }
 		
 		firstVisit = false;
 	}

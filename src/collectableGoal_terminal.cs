@@ -132,9 +132,8 @@ public class collectableGoal_terminal : MonoBehaviour
 				}
 				
 				SL_Game.instance.updateScrapsCollect();
-				// This line runs even when summonSlender is false or SL_slender.instance is null,
-				// unlike the haunt call above.
-				SL_slender.instance.agro = SL_slender.instance.agro + agroMod;
+				// This line runs even when summonSlender is false, unlike the haunt call above.
+				if(SL_slender.instance != null) SL_slender.instance.agro = SL_slender.instance.agro + agroMod;
 			}
 			else if(battery && !isItem)
 			{
@@ -236,7 +235,7 @@ public class collectableGoal_terminal : MonoBehaviour
 					SL_weatherMaster.instance.weather = SL_weatherMaster.instance.weather + weatherMod;
 				}
 				
-				SL_slender.instance.agro = SL_slender.instance.agro + agroMod;
+				if(SL_slender.instance != null) SL_slender.instance.agro = SL_slender.instance.agro + agroMod;
 			}
 			else if(battery && !isItem)
 			{

@@ -274,6 +274,9 @@ public class JobTests
 		Assert.Equal(1f, Get<Animation>("door")["door_open"].speed);
 		Run("wait 1");
 		Assert.Equal(-1f, Get<Animation>("door")["door_open"].speed);
+		Run("enter door/doorTrigger_A PLAYER", "key E", "exit door/doorTrigger_A PLAYER", "wait 1", "enter door/doorTrigger_A PLAYER", "key E", "wait 3");
+		Assert.True(door.opened);
+		Assert.Equal(1f, Get<Animation>("door")["door_open"].speed);
 	}
 
 	[Fact]
