@@ -109,16 +109,16 @@ public class SL_flashLight : MonoBehaviour
 				// Drain per tick is the rounded multiplier times 2, at least 1: multiplier 1 costs
 				// 2, and 0.25 rounds 0.5 down to 0 and is raised to 1. At four ticks a second,
 				// 3000 energy at full brightness lasts 375 seconds.
-				int tmp = Mathf.RoundToInt(lightMultiplier*2);
+				int drain = Mathf.RoundToInt(lightMultiplier*2);
 				
-				if(tmp < 1)
+				if(drain < 1)
 				{
-					tmp = 1;
+					drain = 1;
 				}
 				
 				if(flashl.enabled)
 				{
-					energy -= tmp;
+					energy -= drain;
 				}
 				
 				if(energy <= 0)

@@ -46,10 +46,10 @@ public class SL_generic3DButton : MonoBehaviour
 		baseScale = this.gameObject.transform.localScale;
 		
 		// A child called "New Text" is the label; buttons without one skip all colour changes.
-		Transform tmpH = this.gameObject.transform.Find("New Text");
-		if(tmpH != null)
+		Transform child = this.gameObject.transform.Find("New Text");
+		if(child != null)
 		{
-			text = tmpH.GetComponent<TextMesh>();
+			text = child.GetComponent<TextMesh>();
 		}
 		
 		if(text != null)
@@ -57,10 +57,10 @@ public class SL_generic3DButton : MonoBehaviour
 			baseColor = text.renderer.material.color;
 		}
 		
-		tmpH = this.gameObject.transform.Find("indicator");
-		if(tmpH != null)
+		child = this.gameObject.transform.Find("indicator");
+		if(child != null)
 		{
-			indicatorText = tmpH.GetComponent<TextMesh>();
+			indicatorText = child.GetComponent<TextMesh>();
 		}
 		
 		// Extras buttons turn into option toggles once their unlock value is non-zero.
@@ -156,11 +156,11 @@ public class SL_generic3DButton : MonoBehaviour
 			// Shortens Unity KeyCode names so they fit the indicator.
 			if(isKeyOption)
 			{
-				foreach(inputPreset tmp in SL_inputManager.instance.inputs)
+				foreach(inputPreset preset in SL_inputManager.instance.inputs)
 				{
-					if(tmp.name == keyName)
+					if(preset.name == keyName)
 					{
-						indicatorText.text = tmp.key.ToString();
+						indicatorText.text = preset.key.ToString();
 						if(indicatorText.text == "LeftArrow")
 						{
 							indicatorText.text = "Left";
@@ -508,9 +508,9 @@ public class SL_generic3DButton : MonoBehaviour
 		if(key.Contains("photo"))
 		{
 			zoomPhoto = !zoomPhoto;
-			foreach(SL_generic3DButton tmp in otherPhotos)
+			foreach(SL_generic3DButton photo in otherPhotos)
 			{
-				tmp.zoomPhoto = false;
+				photo.zoomPhoto = false;
 			}
 		}
 	}

@@ -22,7 +22,7 @@ public class collectableGoal_terminal : MonoBehaviour
 	public bool picked = false;
 	private int seconds = 5;
 	public Renderer[] renderersToHide;
-	private Renderer primarRenderer;
+	private Renderer primaryRenderer;
 	public goalEffect _goalEffect;
 	public AudioClip effectSound;
 	public GameObject effectObject;
@@ -60,7 +60,7 @@ public class collectableGoal_terminal : MonoBehaviour
 		
 		// The first renderer decides visibility for pickup, so renderersToHide must hold at least
 		// one entry.
-		primarRenderer = renderersToHide[0];
+		primaryRenderer = renderersToHide[0];
 		
 		if(SL_saveStateManager.instance.loadedGame)
 		{
@@ -79,7 +79,7 @@ public class collectableGoal_terminal : MonoBehaviour
 	{
 		// Input slot 7 is the pickup key; the object only reacts while its first renderer is being
 		// drawn by some camera.
-		if(Input.GetKey(SL_inputManager.instance.inputs[7].key) && !picked && primarRenderer.isVisible == true)
+		if(Input.GetKey(SL_inputManager.instance.inputs[7].key) && !picked && primaryRenderer.isVisible == true)
 		{
 			if(!battery && !isItem)
 			{

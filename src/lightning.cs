@@ -24,7 +24,7 @@ public class lightning : MonoBehaviour
 		// Makes this component reachable as the single instance that pickups call.
 		instance = this;
 		
-		StartCoroutine(lrutine());
+		StartCoroutine(lightningRoutine());
 	}
 	
 	void FixedUpdate ()
@@ -69,14 +69,14 @@ public class lightning : MonoBehaviour
 		state = 0;
 	}
 	
-	IEnumerator lrutine()
+	IEnumerator lightningRoutine()
 	{
 		while(true)
 		{
-			int tmp = Random.Range(0, 100);
+			int roll = Random.Range(0, 100);
 			// Once per second, the chance of a flash is rangeFreq percent; 1 gives only a roll of
 			// 99.
-			if(tmp >= 100-rangeFreq) StartCoroutine(lighten());
+			if(roll >= 100-rangeFreq) StartCoroutine(lighten());
 			yield return new WaitForSeconds(1);
 		}
 	}
