@@ -141,7 +141,7 @@ public class SL_flashLight : MonoBehaviour
 							// linearly; energy 50 gives half intensity.
 							if(energy < 100)
 							{
-								flashl.intensity = basicIntensity * ((float)energy * 0.01f) * lightMultiplier * internalLightMultiplier;
+								flashl.intensity = basicIntensity * (energy * 0.01f) * lightMultiplier * internalLightMultiplier;
 							}
 							else
 							{
@@ -165,7 +165,7 @@ public class SL_flashLight : MonoBehaviour
 					{
 						if(energy < 100)
 						{
-							flashl.intensity = basicIntensity * ((float)energy * 0.01f) * lightMultiplier * internalLightMultiplier;
+							flashl.intensity = basicIntensity * (energy * 0.01f) * lightMultiplier * internalLightMultiplier;
 						}
 						else
 						{

@@ -208,18 +208,15 @@ public class SL_generic3DButton : MonoBehaviour
 		
 		if(isPhoto)
 		{
-			Vector3 tmp = new Vector3(0,0,0);
 			if(zoomPhoto)
 			{
 				// Eases towards the target, moving 7 × fixedDeltaTime of the remaining distance
 				// each frame.
-				tmp = Vector3.Lerp(this.gameObject.transform.position, zoomedPhotoTransform.position,Time.fixedDeltaTime * 7);
-				this.gameObject.transform.position = tmp;
+				this.gameObject.transform.position = Vector3.Lerp(this.gameObject.transform.position, zoomedPhotoTransform.position,Time.fixedDeltaTime * 7);
 			}
 			else
 			{
-				tmp = Vector3.Lerp(this.gameObject.transform.position,normalPhotoPosition,Time.fixedDeltaTime * 7);
-				this.gameObject.transform.position = tmp;
+				this.gameObject.transform.position = Vector3.Lerp(this.gameObject.transform.position,normalPhotoPosition,Time.fixedDeltaTime * 7);
 			}
 		}
 	}

@@ -30,14 +30,13 @@ public class SL_inputManager : MonoBehaviour
 	{
 		if(bindingKey)
 		{
-			Event tmp = Event.current;
-			if(tmp.isKey)
+			if(Event.current.isKey)
 			{
 				foreach(inputPreset k in inputs)
 				{
 					if(k.name == bindingKeyName)
 					{
-						k.key = tmp.keyCode;
+						k.key = Event.current.keyCode;
 						bindingKey = false;
 						bindingKeyName = string.Empty;
 						storeKeyBindings();
